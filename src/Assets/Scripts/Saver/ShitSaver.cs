@@ -32,7 +32,7 @@ class ShitSaver
         }
     }
 
-    public void Record(Transform shit)
+    public void Record(Transform shit, float scale)
     {
         if (shits.Count > max)
         {
@@ -42,7 +42,7 @@ class ShitSaver
         Vector3 pos = shit.position;
         data.pos = new float[] { pos.x, pos.y };
         data.eulerZ = shit.localEulerAngles.z;
-        data.scale = shit.localScale.x;
+        data.scale = scale;
         shits.Add(data);
     }
 

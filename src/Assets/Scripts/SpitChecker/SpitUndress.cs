@@ -47,6 +47,7 @@ class SpitUndress : MonoBehaviour
         nextShit = new GroundShit();
         run.finished += new System.Action<Transform>(run_finished);
         clock = new Clock();
+        LoadShits();
     }
 
     void run_finished(Transform obj)
@@ -76,7 +77,8 @@ class SpitUndress : MonoBehaviour
                 float euler = UnityEngine.Random.Range(eulerBoundry.x, eulerBoundry.y);
                 Vector3 rotation = new Vector3(0f, 0f, euler);
                 Vector3 pos = guest.position;
-                GenerateShit(ref pos, ref rotation, ref nextShit.scale);
+                saver.Record(GenerateShit(ref pos, ref rotation, ref nextShit.scale), nextShit.scale);
+                saver.Save();
                 state = SpitState.Leave;
                 break;
 
@@ -111,11 +113,12 @@ class SpitUndress : MonoBehaviour
         }
     }
 
-    void GenerateShit(ref Vector3 pos, ref Vector3 rotation, ref float scale)
+    Transform GenerateShit(ref Vector3 pos, ref Vector3 rotation, ref float scale)
     {
         Transform shit = shitPool.Spawn(ShitPrefab, pos, Quaternion.Euler(rotation));
         tk2dSprite pic = shit.GetComponent<tk2dSprite>();
         pic.scale = pixelScale * scale * Vector3.one;
+        return shit;
     }
 
     void SetNextShit()

@@ -52,6 +52,7 @@ class LogoAnim : MonoBehaviour {
 	int next;
 
 	void Start(){
+		foreach(var head in heads) head.Initial(ease);
 		SetNextHead();
 	}
 
@@ -64,13 +65,11 @@ class LogoAnim : MonoBehaviour {
 	}
 
 	void Update(){
-		if(Time.time >= delay + lastTime){
+		if(curHead.isPlay){
 			lastTime = Time.time;
-
-			if(curHead != null){
-				curHead.Update();
-				if(!curHead.isPlay) { SetNextHead(); }
-			}
+			curHead.Update();
+		} else if(Time.time >= delay + lastTime){
+			SetNextHead();
 		}
 	}
 }

@@ -44,6 +44,7 @@ class QueueArea : MonoBehaviour, IReplay {
 	const string WrongClick = "wrong";
 	string leavingGuest;
 	public tk2dSprite popHint;
+	public Combo combo;
 	Direction tabDir;
 	ToiletData t;
 
@@ -111,6 +112,7 @@ class QueueArea : MonoBehaviour, IReplay {
 				if(charas.First().IsSameGender(t.sex)){
 					Player.instance.Gain();
 					Leave(true);
+					combo.Add(ref leavingGuest);
 					state = QueueState.BeginFullfill;
 				} else {
 					GameManager.instance.PlayWrongEffect();
@@ -142,6 +144,7 @@ class QueueArea : MonoBehaviour, IReplay {
 	}
 
 	void AngryLeave(){
+		Player.instance.Hurt();
 		charas.First().Angry(true);
 		Leave(false);
 		var v = cd.isOver ? Timeup : WrongClick;

@@ -1,0 +1,6 @@
+interface Iscene
+{
+    void Load();
+    void UnLoad();
+    void Begin();
+}

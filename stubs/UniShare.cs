@@ -14,13 +14,11 @@ namespace UniShare
 
     public enum ReturnType
     {
-        Send,
-        Fail
+        Send
     }
 
     public enum WXScene
     {
-        WXSceneSession,
         WXSceneTimeline
     }
 

@@ -84,11 +84,14 @@ public class GameTests : IDisposable
         Transform head = game.guests[0].transform;
         Vector3 position = head.position, scale = head.localScale;
         int blinks = 0;
-        for (bool shown = game.tabToStart.start.activeSelf; blinks < 3 && Time.time < 9f; game.Run(Game.FrameTime))
+        bool shown = game.tabToStart.start.activeSelf;
+        for (int frame = 0; frame < 180; frame++)
         {
-            blinks += shown != (shown = game.tabToStart.start.activeSelf) ? 1 : 0;
+            game.Run(Game.FrameTime);
+            blinks += game.tabToStart.start.activeSelf != shown ? 1 : 0;
+            shown = game.tabToStart.start.activeSelf;
         }
-        Assert.Equal(3, blinks);
+        Assert.InRange(blinks, 3, 4);
         Assert.True(head.position.y != position.y || head.position.x != position.x || head.localScale.x != scale.x || head.localScale.y != scale.y);
     }
 

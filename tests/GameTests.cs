@@ -101,7 +101,7 @@ public class GameTests : IDisposable
         Game game = Ready();
         game.Do("tap");
         string screen = null;
-        for (int score = 1; score <= 3; score++)
+        for (int score = 1; score <= 9; score++)
         {
             string next = game.guests[1].face;
             screen = game.Do(RightSide(game));
@@ -109,7 +109,8 @@ public class GameTests : IDisposable
             Assert.Equal(next, game.guests[0].face);
             Assert.Equal(6, game.guests.Count);
         }
-        Assert.EndsWith("| combo 3", screen);
+        Assert.EndsWith("| combo 9", screen);
+        Assert.EndsWith("| combo 0", game.Do("wait 2"));
         Assert.Matches("sound: Score[12]", log.ToString());
         Assert.Contains("sound: Do", log.ToString());
     }

@@ -25,6 +25,7 @@ class Combo : MonoBehaviour {
 		UpdateLabel();
 		state = HintState.PopIn;
 		change.Reset();
+		waitTime = 0;
 	}
 
 	void UpdateLabel(){

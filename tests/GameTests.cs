@@ -113,6 +113,19 @@ public class GameTests : IDisposable
         Assert.EndsWith("| combo 0", game.Do("wait 2"));
         Assert.Matches("sound: Score[12]", log.ToString());
         Assert.Contains("sound: Do", log.ToString());
+        Character first = game.guests[1], second = game.guests[2];
+        first.transform.position = second.transform.position = Vector3.zero;
+        game.queue.toToilet.AddGuest(first, new Vector3(3f, 3f, 0f));
+        game.Run(Game.FrameTime * 3);
+        game.queue.toToilet.AddGuest(second, new Vector3(3f, 3f, 0f));
+        while (first.gameObject.activeSelf)
+        {
+            game.Run(Game.FrameTime);
+        }
+        game.Run(Game.FrameTime * 2);
+        Assert.True(second.gameObject.activeSelf);
+        game.Run(Game.FrameTime);
+        Assert.False(second.gameObject.activeSelf);
     }
 
     [Fact]

@@ -59,7 +59,7 @@ class ToToilet : MonoBehaviour
 
 class Run
 {
-    public static float speed;
+    public float speed;
     public static float acc = 50f;
 
     public event System.Action<Transform> finished;

@@ -2,6 +2,7 @@ using UnityEngine;
 using HOTween = Holoville.HOTween.HOTween;
 using EaseType = Holoville.HOTween.EaseType;
 
+[System.Serializable]
 class Head{
 	public Transform obj;
 	public float distance = 1f, duration = 0.5f;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using Holoville.HOTween;
 
 class Ready : Scene
@@ -35,7 +34,7 @@ class Ready : Scene
     protected override void Start()
     {
         base.Start();
-        GameManager.instance.firstTab += new Action(Play);
+        GameManager.instance.firstTab += Play;
     }
 
     public override void Begin()

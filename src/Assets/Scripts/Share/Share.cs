@@ -42,14 +42,14 @@ class Share : MonoBehaviour
 
     void Start()
     {
-        SinaWeibo.instance.OnCallBack += new OpenPlatformBase.CallBack(onMessageCallBack);
-        SinaWeibo.instance.OnOauthCallBack += new OpenPlatformBase.OauthCallBack(OnOauthCallBack);
-        Twitter.instance.OnCallBack += new OpenPlatformBase.CallBack(onMessageCallBack);
-        Twitter.instance.OnOauthCallBack += new OpenPlatformBase.OauthCallBack(OnOauthCallBack);
-        Facebook.instance.OnCallBack += new OpenPlatformBase.CallBack(onMessageCallBack);
-        Facebook.instance.OnOauthCallBack += new OpenPlatformBase.OauthCallBack(OnOauthCallBack);
+        SinaWeibo.instance.OnCallBack += onMessageCallBack;
+        SinaWeibo.instance.OnOauthCallBack += OnOauthCallBack;
+        Twitter.instance.OnCallBack += onMessageCallBack;
+        Twitter.instance.OnOauthCallBack += OnOauthCallBack;
+        Facebook.instance.OnCallBack += onMessageCallBack;
+        Facebook.instance.OnOauthCallBack += OnOauthCallBack;
 
-        Weixin.instance.OnCallBack += new OpenPlatformBase.CallBack(onMessageCallBack);
+        Weixin.instance.OnCallBack += onMessageCallBack;
 
         weixin.btn.OnClick += delegate
         {

@@ -45,7 +45,7 @@ class SpitUndress : MonoBehaviour
     {
         run = new Run();
         nextShit = new GroundShit();
-        run.finished += new System.Action<Transform>(run_finished);
+        run.finished += run_finished;
         clock = new Clock();
         LoadShits();
     }

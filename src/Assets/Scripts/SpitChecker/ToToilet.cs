@@ -23,7 +23,7 @@ class ToToilet : MonoBehaviour
         if (ready == null)
         {
             ready = new Run();
-            ready.finished += new System.Action<Transform>(RunFinished);
+            ready.finished += RunFinished;
             acts.Add(ready);
         }
         ready.Begin(c.transform, destination);
@@ -38,10 +38,7 @@ class ToToilet : MonoBehaviour
 
     Run FindFree()
     {
-        return acts.Find((Run one) =>
-        {
-            return !one.enabled;
-        });
+        return acts.Find(one => !one.enabled);
     }
 
     void Update()

@@ -60,6 +60,6 @@ class Character : MonoBehaviour
 	}
 
 	public void Angry(bool value){
-		sprite.SetSprite(value == true ? angryFace : face);
+		sprite.SetSprite(value ? angryFace : face);
 	}
 }

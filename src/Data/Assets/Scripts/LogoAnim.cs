@@ -1,6 +1,5 @@
 using UnityEngine;
-using HOTween = Holoville.HOTween.HOTween;
-using EaseType = Holoville.HOTween.EaseType;
+using Holoville.HOTween;
 
 [System.Serializable]
 class Head{
@@ -10,12 +9,12 @@ class Head{
 	Vector3 pos;
 	float t = 0;
 	public bool isPlay{get; private set;}
-	Holoville.HOTween.TweenVar anim;
+	TweenVar anim;
 
 	public void Initial(EaseType ease){
 		pos = obj.position;
 		float nowPos = pos.y + distance;
-		anim = new Holoville.HOTween.TweenVar(pos.y, nowPos, duration);
+		anim = new TweenVar(pos.y, nowPos, duration);
 		anim.easeType = ease;
 		isPlay = false;
 	}

@@ -48,13 +48,10 @@ class GameOver : Scene, IReplay
     public void ShowWithAnim()
     {
         mask.SetActive(true);
-        int scoreValue = Player.instance.score;
-        score.number = scoreValue;
-        int high;
+        score.number = Player.instance.score;
         bool newHighScore = Player.instance.isHighScore;
-        high = Player.instance.bestScore;
         newFlag.SetActive(newHighScore);
-        bestScore.number = high;
+        bestScore.number = Player.instance.bestScore;
         for (int i = 0; i < anims.Length; i++)
         {
             anims[i].Play();

@@ -100,12 +100,10 @@ class SpitUndress : MonoBehaviour
         {
             return;
         }
-        Vector3 pos, rotation;
-        pos = rotation = Vector3.zero;
-        ShitData data;
+        Vector3 pos = Vector3.zero, rotation = Vector3.zero;
         for (int i = 0; i < count; i++)
         {
-            data = saver.shits[i];
+            ShitData data = saver.shits[i];
             pos.x = data.pos[0];
             pos.y = data.pos[1];
             rotation.z = data.eulerZ;

@@ -13,10 +13,8 @@ class GuestDataLoader {
 		var count = lines.Length;
 		guests = new Guest[count];
 
-		string[] words = null;
-
 		for(int i = 0; i < count; i++){
-			words = lines[i].Split(new char[]{','});
+			var words = lines[i].Split(new char[]{','});
 
 			guests[i] = new Guest();
 			guests[i].name = words[0];

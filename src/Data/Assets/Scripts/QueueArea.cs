@@ -74,7 +74,6 @@ class QueueArea : MonoBehaviour, IReplay {
 			var chara = GenerateGuest(queue[i], ref tempPos, ref tempScale, tempOrder);
 			charas.Add(chara);
 		}
-		queue = null;
 
 		headData = charas.First().data.Clone();
 		tailData = charas.Last().data.Clone();

@@ -14,10 +14,10 @@ class GuestManager : MonoBehaviour {
 	
 	public GuestCollection[] collections;
 	List<string> lockedGuests;
-	static Dictionary<string, Sex> sexMananger;
+	static Dictionary<string, Sex> sexManager;
 
 	void Awake(){
-		sexMananger = new Dictionary<string, Sex>(10);
+		sexManager = new Dictionary<string, Sex>(10);
 		LoadLockedGuests();
 	}
 
@@ -36,7 +36,7 @@ class GuestManager : MonoBehaviour {
 			for(int i = 1; i <= o.count; i++){
 				str = o.prefix + i;
 				lockedGuests.Add(str);
-				sexMananger.Add(str, o.sex);
+				sexManager.Add(str, o.sex);
 			}
 		}
 
@@ -51,7 +51,7 @@ class GuestManager : MonoBehaviour {
 	}
 
 	public Sex GetSex(string guest){
-		return sexMananger[guest];
+		return sexManager[guest];
 	}
 
 	public void Reset(List<string> unlocks){

@@ -13,7 +13,7 @@ class QueueArea : MonoBehaviour, IReplay {
 	public SpawnPool pool;
 	QueueState state;
 	List<Character> charas;
-	static string Character = "Character";
+	static string CharacterPrefab = "Character";
 	public static int length = 6;
 	public Toilet toilet;
 	public ToToilet toToilet;
@@ -46,7 +46,7 @@ class QueueArea : MonoBehaviour, IReplay {
 	public tk2dSprite popHint;
 	public Combo combo;
 	Direction tabDir;
-	ToiletData t;
+	ToiletData tabToilet;
 
 	void Awake(){
 		charas = new List<Character>(10);
@@ -85,7 +85,7 @@ class QueueArea : MonoBehaviour, IReplay {
 	}
 
 	Character GenerateGuest(string name, ref Vector3 pos, ref float scale, int sortingOrder){
-		var tran = pool.Spawn(pool.prefabs[Character]);
+		var tran = pool.Spawn(pool.prefabs[CharacterPrefab]);
 		var chara = tran.GetComponent<Character>();
 		chara.Set(scale, pos, sortingOrder);
 		chara.SetFace(name, rule.gm.GetSex(name));
@@ -106,9 +106,9 @@ class QueueArea : MonoBehaviour, IReplay {
 				cd.Reset();
 				isTabed = false;
 
-				t = toilet.GetToilet(tabDir);
+				tabToilet = toilet.GetToilet(tabDir);
 
-				if(charas.First().IsSameGender(t.sex)){
+				if(charas.First().IsSameGender(tabToilet.sex)){
 					Player.instance.Gain();
 					Leave(true);
 					combo.Add(ref leavingGuest);
@@ -168,7 +168,7 @@ class QueueArea : MonoBehaviour, IReplay {
 		charas.First().order = headOrder +1;
 
 		if(isToToilet)
-			toToilet.AddGuest(charas.First(), t.point.position);
+			toToilet.AddGuest(charas.First(), tabToilet.point.position);
 		else
 			spitUndress.Begin(charas.First());
 		charas.RemoveAt(0);
